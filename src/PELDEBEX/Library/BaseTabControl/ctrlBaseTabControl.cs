@@ -1,0 +1,5 @@
+using DevExpress.XtraTab;
+
+namespace PELDEBEX.Library.BaseTabControl {
+    public class ctrlBaseTabControl : XtraTabControl { }
+}

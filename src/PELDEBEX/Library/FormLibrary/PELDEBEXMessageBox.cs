@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+namespace PELDEBEX.Library.FormLibrary {
+    public class PELDEBEXMessageBox {
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) {
+            return MessageBox.Show(text, caption, buttons, icon);
+        }
+    }
+}

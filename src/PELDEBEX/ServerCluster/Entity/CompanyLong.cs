@@ -1,0 +1,5 @@
+namespace PELDEBEX.ServerCluster.Entity {
+    public class CompanyLong {
+        public Company Company { get; set; }
+    }
+}

@@ -1,0 +1,5 @@
+namespace PELDEBEX.ServerCluster.Entity {
+    public class ContactLong {
+        public Contact Contact { get; set; }
+    }
+}

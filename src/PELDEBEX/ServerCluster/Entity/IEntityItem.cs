@@ -1,0 +1,7 @@
+using System;
+
+namespace PELDEBEX.ServerCluster.Entity {
+    public interface IEntityItem {
+        Guid Id { get; }
+    }
+}

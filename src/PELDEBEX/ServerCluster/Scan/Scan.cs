@@ -1,0 +1,3 @@
+namespace PELDEBEX.ServerCluster.Scan {
+    public class Scan { }
+}
