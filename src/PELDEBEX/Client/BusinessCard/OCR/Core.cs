@@ -85,6 +85,8 @@ namespace PELDEBEX.Client.BusinessCard.OCR {
                     if(result == DialogResult.Yes) {
                         try {
                             companyLong.Company.Id = UpdateCompany(sender, companyLong, companyItems[0].Id);
+                            if(companyLong.Company.Id == Guid.Empty)
+                                return false;
                         }
                         catch(Exception e) {
                             string saveIExceptionTitle = LanguageService.GetString("failedToSaveToServer");
@@ -94,7 +96,14 @@ namespace PELDEBEX.Client.BusinessCard.OCR {
                     }
                     else if(result == DialogResult.No) {
                         // 作为insert来对待
-                        companyLong.Company.Id = CompanyDB.Insert(sender, companyLong);
+                        try {
+                            companyLong.Company.Id = CompanyDB.Insert(sender, companyLong);
+                        }
+                        catch(Exception e) {
+                            string saveIExceptionTitle = LanguageService.GetString("failedToSaveToServer");
+                            PELDEBEXMessageBox.Show(e.Message, saveIExceptionTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                            return false;
+                        }
                     }
                 }
                 else {
@@ -117,6 +126,8 @@ namespace PELDEBEX.Client.BusinessCard.OCR {
                     if(result == DialogResult.Yes) {
                         try {
                             contactLong.Contact.Id = UpdateContact(sender, contactLong, contactItems[0].Id);
+                            if(contactLong.Contact.Id == Guid.Empty)
+                                return false;
                         }
                         catch(Exception e) {
                             string saveIExceptionTitle = LanguageService.GetString("failedToSaveToServer");
@@ -126,7 +137,14 @@ namespace PELDEBEX.Client.BusinessCard.OCR {
                     }
                     else if(result == DialogResult.No) {
                         // 作为一个新的客户保存
-                        contactLong.Contact.Id = ContactDB.Insert(sender, contactLong);
+                        try {
+                            contactLong.Contact.Id = ContactDB.Insert(sender, contactLong);
+                        }
+                        catch(Exception e) {
+                            string saveIExceptionTitle = LanguageService.GetString("failedToSaveToServer");
+                            PELDEBEXMessageBox.Show(e.Message, saveIExceptionTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                            return false;
+                        }
                     }
                 }
                 else {
