@@ -176,12 +176,11 @@ namespace PELDEBEX.Client.BusinessCard.OCR {
         }
 
         private static IList<IEntityItem> GetEntityItemsFromName(ContactLong contactLong) {
-            IList<IEntityItem> contactItems = CommonDB.GetEntityItemsFromName(EntityType.ContactItem, contactLong.Contact.ToString(), true);
-            return contactItems;
+            return CommonDB.GetEntityItemsFromName(EntityType.ContactItem, contactLong.Contact.ToString(), true);
         }
 
-        private static Guid UpdateCompany(object sender, CompanyLong compayLong, Guid companyId) {
-            CompanyLong mergedCompanyLong = Transform.MergeCompany(compayLong, companyId);
+        private static Guid UpdateCompany(object sender, CompanyLong companyLong, Guid companyId) {
+            CompanyLong mergedCompanyLong = Transform.MergeCompany(companyLong, companyId);
             try {
                 CompanyDB.Update(sender, mergedCompanyLong);
             }
@@ -194,9 +193,9 @@ namespace PELDEBEX.Client.BusinessCard.OCR {
         }
 
         private static Guid UpdateContact(object sender, ContactLong contactLong, Guid contactId) {
-            ContactLong mergedCompanyLong = Transform.MergeContact(contactLong, contactId);
+            ContactLong mergedContactLong = Transform.MergeContact(contactLong, contactId);
             try {
-                ContactDB.Update(sender, mergedCompanyLong);
+                ContactDB.Update(sender, mergedContactLong);
             }
             catch(Exception e) {
                 string saveIExceptionTitle = LanguageService.GetString("failedToSaveToServer");
