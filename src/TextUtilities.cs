@@ -1,8 +1,8 @@
 using System;
 
 internal class TextUtilities {
-    internal static string DecodeBase64Unicode(string af) {
-        byte[] ag = Convert.FromBase64String(af);
-        return System.Text.Encoding.Unicode.GetString(ag, 0, ag.Length);
+    internal static string DecodeBase64Unicode(string text) {
+        byte[] bytes = Convert.FromBase64String(text);
+        return System.Text.Encoding.Unicode.GetString(bytes, 0, bytes.Length);
     }
 }
