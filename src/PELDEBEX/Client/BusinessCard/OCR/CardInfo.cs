@@ -56,9 +56,9 @@ namespace PELDEBEX.Client.BusinessCard.OCR {
             this.m_scan = scan;
         }
 
-        public string this[CardRecordType @record] {
-            get { return this.fieldsEx[@record]; }
-            set { this.fieldsEx[@record] = value; }
+        public string this[CardRecordType record] {
+            get { return this.fieldsEx[record]; }
+            set { this.fieldsEx[record] = value; }
         }
 
         public string PathImgFront {
