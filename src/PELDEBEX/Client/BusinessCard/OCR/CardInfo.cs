@@ -46,7 +46,6 @@ namespace PELDEBEX.Client.BusinessCard.OCR {
         /// </summary>
         private CardDetail m_cardDetail = new CardDetail();
 
-        // Methods
         public CardInfo() { }
 
         public CardInfo(string fileName) { this.pathImgFront = fileName; }

@@ -23,7 +23,6 @@ using PELDEBEX.ServerCluster.Scan;
 namespace PELDEBEX.Client.BusinessCard.OCR {
     public class Core {
 
-        // Methods
         public static bool SaveToAddressBook(object sender, CardInfo card) {
             try {
                 Transform.FilterDuplicatedEmails(card);

@@ -18,7 +18,6 @@ namespace PELDEBEX.Client.BusinessCard.OCR {
         private XtraTabPage tabPhone;
         private IContainer components = null;
 
-        // Methods
         public ctrlCardFields() {
             this.InitializeComponent();
             this.InitControls();
